@@ -1,0 +1,27 @@
+namespace ModuleSupport
+{
+    using System;
+    using System.Runtime.Serialization;
+
+    [Serializable]
+    internal class ModuleLoadException : Exception
+    {
+        /// <summary>
+        /// Message text used when a second exception occurs while handling the load failure.
+        /// </summary>
+        public const string Nested = "A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n";
+
+        protected ModuleLoadException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+
+        }
+        public ModuleLoadException(string message, Exception innerException) : base(message, innerException)
+        {
+
+        }
+        public ModuleLoadException(string message) : base(message)
+        {
+
+        }
+    }
+}
