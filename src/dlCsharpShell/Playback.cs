@@ -106,8 +106,7 @@ namespace dlCsharpShell
         }
 
         /// <summary>
-        /// The setter writes "Position", but GetPositionFile reads "Current Position", so a value
-        /// read back may differ from the one set.
+        /// The setter writes "Position", and GetPositionFile reads it back.
         /// </summary>
         public void SetPositionFile(string strStreamComp, ulong nPosition)
         {
@@ -120,7 +119,7 @@ namespace dlCsharpShell
 
         public ulong GetPositionFile(string strStreamComp)
         {
-            string ParameterName = "Current Position";
+            string ParameterName = "Position";
             long result = 0L;
             DorsaLista obj = dorsalista;
             if (obj != null)
@@ -243,7 +242,7 @@ namespace dlCsharpShell
 
         /// <summary>
         /// Native resources are released only on explicit Dispose; there is no finalizer, so an
-        /// undisposed instance never uninitializes the toolkit.
+        /// undisposed instance uninitializes the toolkit only when the process exits.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
