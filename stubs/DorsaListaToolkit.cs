@@ -80,9 +80,14 @@ namespace dlCsharpShell
 
         public int GetParameter(string strComponent, string strParameter, out string strValue)
         {
+            strValue = null;
             Dictionary<string, string> parameters = Find(strComponent, strParameter);
-            strValue = (parameters != null) ? parameters[strParameter] : null;
-            return (parameters != null) ? S_OK : E_INVALIDARG;
+            if (parameters == null)
+            {
+                return E_INVALIDARG;
+            }
+            strValue = parameters[strParameter];
+            return S_OK;
         }
 
         /// <summary>
