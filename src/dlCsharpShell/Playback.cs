@@ -14,9 +14,8 @@ namespace dlCsharpShell
         /// </summary>
         public Playback()
         {
-            DorsaLista obj = new DorsaLista();
-            dorsalista = obj;
-            obj.Initialize("$(ASDKPATH)");
+            dorsalista = new DorsaLista();
+            dorsalista.Initialize("$(ASDKPATH)");
             dorsalista.InitializeAssemblyContainer("dl_AVCFiletest.xml");
             // With an empty render component name, the Position calls pass "" as the component
             // name.
@@ -53,12 +52,11 @@ namespace dlCsharpShell
         /// </summary>
         public ulong GetPosition()
         {
-            string ParameterName = "Position";
             long result = 0L;
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                result = obj.get_ComponentParameter64(strRenderComp, ParameterName);
+                result = obj.get_ComponentParameter64(strRenderComp, "Position");
             }
             return (ulong)result;
         }
@@ -74,12 +72,11 @@ namespace dlCsharpShell
 
         public ulong GetFirstPts(string strStreamComp)
         {
-            string ParameterName = "Pts Min";
             long result = 0L;
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                result = obj.get_ComponentParameter64(strStreamComp, ParameterName);
+                result = obj.get_ComponentParameter64(strStreamComp, "Pts Min");
             }
             return (ulong)result;
         }
@@ -95,11 +92,10 @@ namespace dlCsharpShell
 
         public ulong GetLastPts(string strStreamComp)
         {
-            string ParameterName = "Pts Max";
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                return (ulong)obj.get_ComponentParameter64(strStreamComp, ParameterName);
+                return (ulong)obj.get_ComponentParameter64(strStreamComp, "Pts Max");
             }
 
             return 0uL;
@@ -119,12 +115,11 @@ namespace dlCsharpShell
 
         public ulong GetPositionFile(string strStreamComp)
         {
-            string ParameterName = "Position";
             long result = 0L;
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                result = obj.get_ComponentParameter64(strStreamComp, ParameterName);
+                result = obj.get_ComponentParameter64(strStreamComp, "Position");
             }
             return (ulong)result;
         }
@@ -140,12 +135,11 @@ namespace dlCsharpShell
 
         public ulong GetSize(string strStreamComp)
         {
-            string ParameterName = "Length";
             long result = 0L;
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                result = obj.get_ComponentParameter64(strStreamComp, ParameterName);
+                result = obj.get_ComponentParameter64(strStreamComp, "Length");
             }
             return (ulong)result;
         }
@@ -161,22 +155,21 @@ namespace dlCsharpShell
 
         public int GetUdpPort(string strStreamerComp)
         {
-            string ParameterName = "UDP Port";
             int result = 0;
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                result = obj.get_ComponentParameter(strStreamerComp, ParameterName);
+                result = obj.get_ComponentParameter(strStreamerComp, "UDP Port");
             }
             return result;
         }
 
-        public void SetIpAddress(string strStreamerComp, string nIpAddress)
+        public void SetIpAddress(string strStreamerComp, string strIpAddress)
         {
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                obj.put_ComponentParameterText(strStreamerComp, "Listening IP", nIpAddress);
+                obj.put_ComponentParameterText(strStreamerComp, "Listening IP", strIpAddress);
             }
         }
 
@@ -185,12 +178,11 @@ namespace dlCsharpShell
         /// </summary>
         public string GetIpAddress(string strStreamerComp)
         {
-            string ParameterName = "Listening IP";
             string result = "";
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                result = obj.get_ComponentParameterText(strStreamerComp, ParameterName);
+                result = obj.get_ComponentParameterText(strStreamerComp, "Listening IP");
             }
             return result;
         }
@@ -209,33 +201,31 @@ namespace dlCsharpShell
 
         public int GetVolume(string strStreamerComp)
         {
-            string ParameterName = "Output Volume (%)";
             int result = 0;
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                result = obj.get_ComponentParameter(strStreamerComp, ParameterName);
+                result = obj.get_ComponentParameter(strStreamerComp, "Output Volume (%)");
             }
             return result;
         }
 
-        public void SetRtspURI(string strStreamerComp, string nURI)
+        public void SetRtspURI(string strStreamerComp, string strURI)
         {
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                obj.put_ComponentParameterText(strStreamerComp, "URI", nURI);
+                obj.put_ComponentParameterText(strStreamerComp, "URI", strURI);
             }
         }
 
         public string GetRtspURI(string strStreamerComp)
         {
-            string ParameterName = "URI";
             string result = "";
             DorsaLista obj = dorsalista;
             if (obj != null)
             {
-                result = obj.get_ComponentParameterText(strStreamerComp, ParameterName);
+                result = obj.get_ComponentParameterText(strStreamerComp, "URI");
             }
             return result;
         }
