@@ -34,8 +34,7 @@ namespace ModuleSupport
         protected ModuleLoadExceptionHandlerException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            string name = "NestedException";
-            NestedException = (Exception)info.GetValue(name, typeof(Exception));
+            NestedException = (Exception)info.GetValue("NestedException", typeof(Exception));
         }
 
         public ModuleLoadExceptionHandlerException(string message, Exception innerException, Exception nestedException)
@@ -50,32 +49,25 @@ namespace ModuleSupport
         /// </summary>
         public override string ToString()
         {
-            string text;
-            string text2;
+            string innerText;
+            string nestedText;
             if (InnerException != null)
             {
-                text = InnerException.ToString();
+                innerText = InnerException.ToString();
             }
             else
             {
-                text = string.Empty;
+                innerText = string.Empty;
             }
             if (NestedException != null)
             {
-                text2 = NestedException.ToString();
+                nestedText = NestedException.ToString();
             }
             else
             {
-                text2 = string.Empty;
+                nestedText = string.Empty;
             }
-            object[] args = new object[4]
-            {
-    GetType(),
-    (Message != null) ? Message : string.Empty,
-    text,
-    text2
-            };
-            return string.Format(formatString, args);
+            return string.Format(formatString, GetType(), (Message != null) ? Message : string.Empty, innerText, nestedText);
         }
 
         [SecurityCritical]
